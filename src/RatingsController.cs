@@ -2,7 +2,6 @@ using GooglePlayGames;
 using GooglePlayGames.BasicApi;
 using UnityEngine.SocialPlatforms;
 using UnityEngine;
-using UnityEngine.SocialPlatforms.GameCenter;
 
 public class RatingsController : MonoBehaviour
 {

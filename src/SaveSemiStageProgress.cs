@@ -1,6 +1,4 @@
-using Service.Base;
 using UnityEngine;
-using ZalriTor.Extension;
 
 /// <summary>
 /// Stores enough of a stage in progress to resume it: the current money and each active tower,

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using DG.Tweening;
 
 /// <summary>
 /// Base for pooled missiles. Init runs once per instance and Refresh runs each time it is fired.
