@@ -1,0 +1,27 @@
+// Stand-in for UnityEngine.AudioSource: plays a clip. Nothing is heard; Play only records that
+// the source is playing.
+namespace UnityEngine
+{
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public bool mute;
+        public bool loop;
+        public float volume = 1f;
+
+        bool playing;
+
+        // A disabled source or one without a clip does not play.
+        public bool isPlaying { get { return playing && enabled; } }
+
+        public void Play()
+        {
+            playing = enabled && clip != null;
+        }
+
+        public void Stop()
+        {
+            playing = false;
+        }
+    }
+}

@@ -1,0 +1,26 @@
+// Stand-in for UnityEngine.MonoBehaviour: the base of the game's scripts. The engine sends its
+// messages (Awake, OnEnable, Start, Update, ...) by name and runs its coroutines.
+using System;
+using System.Collections;
+
+namespace UnityEngine
+{
+    public class MonoBehaviour : Behaviour
+    {
+        [NonSerialized] internal bool awoken, started, enabledCalled;
+        [NonSerialized] internal int coCount; // coroutines running
+        [NonSerialized] internal Messages msgs;
+
+        public Coroutine StartCoroutine(IEnumerator routine)
+        {
+            if (routine == null) throw new ArgumentNullException("routine");
+            return Engine.StartCoroutine(this, routine);
+        }
+
+        public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, c => c.routine == routine); }
+        public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(this, c => c == routine); }
+        public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
+
+        public static void print(object message) { Debug.Log(message); }
+    }
+}
