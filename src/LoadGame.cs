@@ -17,6 +17,9 @@ public class LoadGame : MonoBehaviour {
     /// </summary>
     IEnumerator Start()
     {
+        // Loads the list of prefs for cloud saves before any setter records into it; the object
+        // is kept across scenes from here on.
+        GetComponent<SaveOnlineController>().Init();
         yield return new WaitForSeconds(0.1f);
         LoadAudioParam();
         InitStinngItemsDonate();

@@ -99,6 +99,11 @@ public class PrefManager : MonoBehaviour {
 	public static string StringItemDonate = "StringItemDonate";
 
     /// <summary>
+    /// Key of SaveOnlineController.allDataString, the prefs list that a cloud save carries.
+    /// </summary>
+    public static string AllData = "AllData";
+
+    /// <summary>
     /// Есть ли сохранение по имени.
     /// </summary>
     /// <param name="name">Имя параметра.</param>
@@ -259,6 +264,7 @@ public class PrefManager : MonoBehaviour {
     {
         // Overwrites any earlier value under this key, whatever its type.
         PlayerPrefs.SetString(name, value);
+        SaveOnlineController.Change(name, "s", value);
     }
     /// <summary>
     /// Задать сохранение по имени.
@@ -269,6 +275,7 @@ public class PrefManager : MonoBehaviour {
     {
         // PlayerPrefs holds this in memory until it is saved to disk.
         PlayerPrefs.SetInt(name, value);
+        SaveOnlineController.Change(name, "i", value.ToString());
     }
     /// <summary>
     /// Задать сохранение по имени.
@@ -278,6 +285,7 @@ public class PrefManager : MonoBehaviour {
     public static void SetPref(string name, float value)
     {
         PlayerPrefs.SetFloat(name, value);
+        SaveOnlineController.Change(name, "f", value.ToString("R"));
     }
     /// <summary>
     /// Задать сохранение по имени.
@@ -291,6 +299,7 @@ public class PrefManager : MonoBehaviour {
 
 
         PlayerPrefs.SetString(s, value);
+        SaveOnlineController.Change(s, "s", value);
     }
     /// <summary>
     /// Задать сохранение по имени.
@@ -303,6 +312,7 @@ public class PrefManager : MonoBehaviour {
         string s = name + "_" + arg;
 
         PlayerPrefs.SetInt(s, value);
+        SaveOnlineController.Change(s, "i", value.ToString());
     }
     /// <summary>
     /// Задать сохранение по имени.
@@ -314,6 +324,7 @@ public class PrefManager : MonoBehaviour {
         // Key form "name_arg", matching GetFloatPref(name, arg).
         string s = name + "_" + arg;
         PlayerPrefs.SetFloat(s, value);
+        SaveOnlineController.Change(s, "f", value.ToString("R"));
     }
     /// <summary>
     /// Задать сохранение по имени.
@@ -325,6 +336,7 @@ public class PrefManager : MonoBehaviour {
         // Key form "name_arg1_arg2", matching GetIntPref(name, arg1, arg2).
         string s = name + "_" + arg1+"_"+arg2;
         PlayerPrefs.SetInt(s, value);
+        SaveOnlineController.Change(s, "i", value.ToString());
     }
     /// <summary>
     /// Задать сохранение по имени.
@@ -336,6 +348,7 @@ public class PrefManager : MonoBehaviour {
         // Key form "name_arg1_arg2_arg3".
         string s = name + "_" + arg1 + "_" + arg2+"_"+arg3;
         PlayerPrefs.SetInt(s, value);
+        SaveOnlineController.Change(s, "i", value.ToString());
     }
     /// <summary>
     /// Задать сохранение по имени.
@@ -348,6 +361,7 @@ public class PrefManager : MonoBehaviour {
         // share one key.
         string s = name + "_" + arg1 + "_" + arg2;
         PlayerPrefs.SetFloat(s, value);
+        SaveOnlineController.Change(s, "f", value.ToString("R"));
     }
     /// <summary>
     /// Задать сохранение по имени.
@@ -359,5 +373,21 @@ public class PrefManager : MonoBehaviour {
         // Reuses the three-arg key form, as the int setter does.
         string s = name + "_" + arg1 + "_" + arg2 + "_" + arg3;
         PlayerPrefs.SetFloat(s, value);
+        SaveOnlineController.Change(s, "f", value.ToString("R"));
+    }
+    /// <summary>
+    /// The list of changed prefs kept for the cloud save (SaveOnlineController).
+    /// </summary>
+    public static bool HasDataPref()
+    {
+        return PlayerPrefs.HasKey(AllData);
+    }
+    public static string GetDataPref()
+    {
+        return PlayerPrefs.GetString(AllData);
+    }
+    public static void SetDataPref()
+    {
+        PlayerPrefs.SetString(AllData, SaveOnlineController.allDataString);
     }
 }

@@ -34,7 +34,7 @@ public class button_gun_script : MonoBehaviour
         if (type == 0)
         {
             // The icon sprite comes from child index 1, so the button hierarchy order matters.
-            gun_ico.GetComponent<GunIcoController2_0>().Init(0, localType,
+            gun_ico.GetComponent<gun_ico_controller>().init(0, localType,
                 transform.GetChild(1).GetComponent<Image>().sprite);
 
             // Shows the price of entry 0 in this tower type's parameter list.
@@ -43,7 +43,7 @@ public class button_gun_script : MonoBehaviour
         }
         if (type == 1)
         {
-            gun_ico.GetComponent<GunIcoController2_0>().Init(1, localType,
+            gun_ico.GetComponent<gun_ico_controller>().init(1, localType,
                 transform.GetChild(1).GetComponent<Image>().sprite);
 
             cashTransform.Find("Text").GetComponent<Text>().text = 
