@@ -96,8 +96,8 @@ public class tower_controller : MonoBehaviour
         SetWarParametrsWithAbility();
         // The base values are stored after SetWarParametrsWithAbility, so DeActivateBonus restores
         // values that include ability changes.
-        vFire0 = vFire;
-        damage0 = damage;
+        vFire0 = this.vFire;
+        damage0 = this.damage;
         // Above level 0 the stored price is doubled, and selling refunds half of it. For example,
         // a level price of 100 is stored as 200 and sells for 100.
         if (level > 0)
@@ -114,8 +114,15 @@ public class tower_controller : MonoBehaviour
         gameObject.SetActive(true);
         radius.parent.GetComponent<Animator>().SetBool("show", false);
     }
+    /// <summary>
+    /// Shop upgrades (PlayerBonus 0 damage %, 1 fire rate %) and the daily reward's damage %.
+    /// </summary>
     protected virtual void SetWarParametrsWithAbility()
-    { }
+    {
+        damage *= 1f + PrefManager.GetIntPref(PrefManager.PlayerBonus, 0) / 100f;
+        vFire *= 1f + PrefManager.GetIntPref(PrefManager.PlayerBonus, 1) / 100f;
+        damage *= 1f + PrefManager.GetIntPref(PrefManager.RewardBonusDmg) / 100f;
+    }
 
     public virtual void init(int type, int level)
     {
