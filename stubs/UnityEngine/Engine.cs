@@ -30,7 +30,6 @@ namespace UnityEngine
         static readonly HashSet<string> reported = new HashSet<string>();
         static readonly Dictionary<long, KeyValuePair<Collider2D, Collider2D>> contacts = new Dictionary<long, KeyValuePair<Collider2D, Collider2D>>();
         static readonly Dictionary<Type, Messages> messageCache = new Dictionary<Type, Messages>();
-        static readonly Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();
         static readonly Dictionary<Type, FieldInfo[]> fieldCache = new Dictionary<Type, FieldInfo[]>();
 
         // suppress > 0: Awake/OnEnable wait (a scene being built, a clone being made).
@@ -67,16 +66,12 @@ namespace UnityEngine
         }
 
         // The most derived method of that name and arity, any access, below MonoBehaviour.
-        internal static MethodInfo FindMethod(Type type, string name, int argc)
+        static MethodInfo FindMethod(Type type, string name, int argc)
         {
-            string key = type.AssemblyQualifiedName + ":" + name + ":" + argc;
-            MethodInfo found;
-            if (methodCache.TryGetValue(key, out found)) return found;
-            for (Type t = type; t != null && t != typeof(MonoBehaviour) && found == null; t = t.BaseType)
+            for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
                 foreach (MethodInfo mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (mi.Name == name && !mi.IsGenericMethodDefinition && mi.GetParameters().Length == argc) { found = mi; break; }
-            methodCache[key] = found;
-            return found;
+                    if (mi.Name == name && !mi.IsGenericMethodDefinition && mi.GetParameters().Length == argc) return mi;
+            return null;
         }
 
         internal static object Call(MonoBehaviour mb, MethodInfo m)
@@ -423,7 +418,7 @@ namespace UnityEngine
                 List<FieldInfo> list = new List<FieldInfo>();
                 for (Type t = type; t != null && t != typeof(Object); t = t.BaseType)
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        if (!f.IsNotSerialized && !typeof(Delegate).IsAssignableFrom(f.FieldType)) list.Add(f);
+                        if ((f.Attributes & FieldAttributes.NotSerialized) == 0 && !typeof(Delegate).IsAssignableFrom(f.FieldType)) list.Add(f);
                 fields = list.ToArray();
                 fieldCache[type] = fields;
             }

@@ -15,7 +15,6 @@ namespace UnityEngine
         internal virtual string GetName() { return m_name; }
         internal virtual void SetName(string value) { m_name = value ?? ""; }
 
-
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
         // A destroyed object compares equal to null, as in Unity.
