@@ -348,6 +348,8 @@ public static class LevelScene
         ec.idTrail = tank ? 0 : 1;
         ec.trail = new List<Transform> { trail.transform };
         ec.lifeLine = lifeLine;
+        if (!tank)
+            go.AddComponent<shadow>().shadowDist = new Vector3(15, -15, 0);
         return go;
     }
 

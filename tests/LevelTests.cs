@@ -33,15 +33,21 @@ public class LevelTests : GameTest
 
         LevelScene.Game.startLines();
         int tanks = 0, planes = 0;
+        bool shadowFollows = false;
         Assert.True(EngineHost.RunUntil(() =>
         {
             tanks = Mathf.Max(tanks, tank_controller.currentTanks.Count);
             planes = Mathf.Max(planes, plane_controller.currentPlanes.Count);
+            // A plane's shadow keeps its offset as the plane flies.
+            Transform plane = plane_controller.currentPlanes.Count > 0 ? plane_controller.currentPlanes[0] : null;
+            if (plane != null && plane.Find("shadow") != null)
+                shadowFollows |= plane.Find("shadow").position == plane.position + new Vector3(15, -15, 0);
             return LevelScene.WinMenu.activeSelf;
         }, 200));
 
         // With no tower every one of the 11 enemies reaches its road's end.
         Assert.True(tanks > 0 && planes > 0);
+        Assert.True(shadowFollows);
         Assert.Equal(9, interface_controller.life);
         Assert.Equal("3/3", LevelScene.HudText("wave"));
         Assert.True(WinGameMenu.IsShow);
