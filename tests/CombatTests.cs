@@ -149,7 +149,7 @@ public class CombatTests : GameTest
 
         bomb.bang(1);   // the drop clip's end
         Assert.False(near.gameObject.activeSelf);
-        Assert.DoesNotContain(near.transform, tank_controller.currentTanks);
+        Assert.False(tank_controller.currentTanks.Contains(near.transform));
         Assert.True(far.gameObject.activeSelf);
         Assert.Equal(1, Life(far));
         Assert.Equal(320, interface_controller.money);
