@@ -25,7 +25,7 @@ public class ServicesTests : GameTest
     }
 
     [Fact]
-    public void TextComponentsShowTheirKeyAndFollowTheLanguage()
+    public void Text_components_show_their_key_and_follow_the_language()
     {
         Text a = Localized<Localization>("Magazine_Bonus");
         Text b = Localized<text_scr>("Magazine_Player");
@@ -42,7 +42,7 @@ public class ServicesTests : GameTest
     }
 
     [Fact]
-    public void TextIsInTheSystemLanguageWhenThereIsAFileForIt()
+    public void Text_is_in_the_system_language_when_there_is_a_file_for_it()
     {
         EngineHost.SystemLanguage = SystemLanguage.Russian;
         Text a = Localized<Localization>("tower_0");
@@ -51,7 +51,7 @@ public class ServicesTests : GameTest
     }
 
     [Fact]
-    public void ScoresAndAchievementsArePostedOnlyWhenSignedIn()
+    public void Scores_and_achievements_are_posted_only_when_signed_in()
     {
         Social.Active = new Local();
         Social.localUser.Authenticate(ok => Assert.False(ok));
@@ -71,7 +71,7 @@ public class ServicesTests : GameTest
     }
 
     [Fact]
-    public void ScreenshootWritesAPngPerFrame()
+    public void Screenshoot_writes_a_png_per_frame()
     {
         Directory.CreateDirectory("Render");
         File.Delete("Render/r_0.png");
@@ -99,7 +99,7 @@ public class ServicesTests : GameTest
     }
 
     [Fact]
-    public void EffectPlaysOnlyWithEffectsOnAndIsMutedOffNormalSpeed()
+    public void Effect_plays_only_with_effects_on_and_is_muted_off_normal_speed()
     {
         try
         {
@@ -122,7 +122,7 @@ public class ServicesTests : GameTest
     }
 
     [Fact]
-    public void MenuSoundOutlivesTheSceneLoad()
+    public void Menu_sound_outlives_the_scene_load()
     {
         GameObject sound = new GameObject("menu sound");
         sound.AddComponent<AudioInterfaceController>();

@@ -26,7 +26,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void BalanceStartsAtTheStartMoneyAndIsKept()
+    public void Balance_starts_at_the_start_money_and_is_kept()
     {
         OpenShop();
         Assert.Equal(ShopScene.StartMoney.ToString(), ShopScene.TextAt(Money));
@@ -37,7 +37,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void BoostBoughtForCoinsIsRefusedWhenShort()
+    public void Boost_bought_for_coins_is_refused_when_short()
     {
         OpenShop(200);
         SubMagazineBonusButton damage = Boost("Damage");
@@ -55,7 +55,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void BoostIsGivenOnlyForAFinishedAd()
+    public void Boost_is_given_only_for_a_finished_ad()
     {
         Advertisement.HostReset();
         OpenShop(0);
@@ -72,7 +72,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void PlayerUpgradePriceDoublesToStepFourThenGrowsByAFifth()
+    public void Player_upgrade_price_doubles_to_step_four_then_grows_by_a_fifth()
     {
         OpenShop(100000);
         ShopScene.OpenTab("Player");
@@ -98,7 +98,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void PlayerUpgradeStopsAtItsLastStep()
+    public void Player_upgrade_stops_at_its_last_step()
     {
         PrefManager.SetPref(PrefManager.PlayerSteps, 2, 9);
         OpenShop(100000);
@@ -114,7 +114,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void TowerUpgradesAreBoughtOnceInOrder()
+    public void Tower_upgrades_are_bought_once_in_order()
     {
         OpenShop(2000);
         ShopScene.OpenTab("Tower_5");
@@ -145,7 +145,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void TabOpensItsPageAloneLitAndNamed()
+    public void Tab_opens_its_page_alone_lit_and_named()
     {
         OpenShop();
         Assert.Equal("Boosts", ShopScene.TextAt("Magazine/Header"));
@@ -159,7 +159,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void BackKeyReturnsToLevelChoice()
+    public void Back_key_returns_to_level_choice()
     {
         OpenShop();
         EngineHost.PressKey(KeyCode.Escape);
@@ -167,7 +167,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void PlayGoesToThePreloadScene()
+    public void Play_goes_to_the_preload_scene()
     {
         OpenShop();
         ShopScene.Magazine.LoadGame();
@@ -175,7 +175,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void PreloadShowsAnAdEverySecondLoadAndActivatesTheLevel()
+    public void Preload_shows_an_ad_every_second_load_and_activates_the_level()
     {
         Advertisement.Initialize("test");
         Advertisement.Shown.Clear();
@@ -222,7 +222,7 @@ public class PurchaseTests : GameTest
     }
 
     [Fact]
-    public void PurchaserRegistersProductsAndCachesTheirPrices()
+    public void Purchaser_registers_products_and_caches_their_prices()
     {
         // As the boot does: no price is cached yet.
         for (int i = 0; i < 7; i++) PrefManager.SetPref(PrefManager.StringItemDonate, i, "ERROR");
@@ -241,7 +241,7 @@ public class PurchaseTests : GameTest
     }
 
     [Fact]
-    public void PurchaserGrantsNothingUnpaidNorWithARefusedReceipt()
+    public void Purchaser_grants_nothing_unpaid_nor_with_a_refused_receipt()
     {
         Purchaser purchaser = OpenShop();
         try
@@ -264,7 +264,7 @@ public class PurchaseTests : GameTest
     }
 
     [Fact]
-    public void DonateTestRegistersWithItsKeyAndGrantsNothing()
+    public void DonateTest_registers_with_its_key_and_grants_nothing()
     {
         OpenShop();
         GameObject noAd = ShopScene.Page("Donate").transform.Find("Item_3").gameObject;
@@ -295,7 +295,7 @@ public class PurchaseTests : GameTest
     }
 
     [Fact]
-    public void StorePageHidesOffersAlreadyBought()
+    public void Store_page_hides_offers_already_bought()
     {
         PrefManager.SetPref(PrefManager.NoAD, 1);
         OpenShop();
