@@ -33,7 +33,7 @@ public class CombatMenuTests : GameTest
     [Fact]
     public void Pause_holds_the_battle_and_the_speed_button_doubles_time()
     {
-        CombatTests.LoadStage(0);
+        LoadStage(0);
         Transform tank = CombatTests.Tank(new Vector3(-800, 0), 100, 1).transform;
         game_interface game = LevelScene.Game;
 
@@ -63,7 +63,7 @@ public class CombatMenuTests : GameTest
         SignIn();
         GameParametrs.ISSOUND = true;
         GameParametrs.ISEFFECT = true;
-        CombatTests.LoadStage(0);
+        LoadStage(0);
         EngineHost.PressKey(KeyCode.Escape);
         EngineHost.RunFor(0.04f);
         GameObject menu = LevelScene.GameMenu;
@@ -104,7 +104,7 @@ public class CombatMenuTests : GameTest
     [Fact]
     public void Two_fingers_zoom_the_camera_and_one_finger_pans_it_inside_the_map()
     {
-        CombatTests.LoadStage(0);
+        LoadStage(0);
         Camera cam = Camera.main;
         Assert.Equal(540, cam.orthographicSize);
 
@@ -130,8 +130,8 @@ public class CombatMenuTests : GameTest
     {
         PrefManager.SetPref(PrefManager.BonusDamage, 2);
         SignIn();
-        CombatTests.LoadStage(0);
-        tower_controller tower = CombatTests.Tower(0, new Vector3(0, 200));
+        LoadStage(0);
+        tower_controller tower = Tower(0, new Vector3(0, 200));
         SpecialBonusButton button = LevelScene.BonusButton(tower_controller.Bonuses.Damage);
 
         EngineHost.Click(LevelScene.ScreenPoint(button.transform.position));
@@ -157,8 +157,8 @@ public class CombatMenuTests : GameTest
         AdsReady();
         PlayGamesPlatform games = SignIn();
         GameParametrs.DIFFICULT = 1;
-        CombatTests.LoadStage(0);
-        CombatTests.Tower(0, new Vector3(0, 200));
+        LoadStage(0);
+        Tower(0, new Vector3(0, 200));
         interface_controller.setMoney(200);
         WinGameMenu win = LevelScene.WinMenu.GetComponent<WinGameMenu>();
 
@@ -194,7 +194,7 @@ public class CombatMenuTests : GameTest
     public void At_no_lives_an_ad_gives_a_second_life_and_restart_goes_to_the_shop()
     {
         AdsReady();
-        CombatTests.LoadStage(0);
+        LoadStage(0);
         GameObject lose = LevelScene.LoseMenu;
         LoseGameMenu menu = lose.GetComponent<LoseGameMenu>();
         interface_controller.life = 0;
@@ -219,7 +219,7 @@ public class CombatMenuTests : GameTest
     public void With_few_lives_the_add_lives_button_shows_once_and_its_ad_gives_three()
     {
         AdsReady();
-        CombatTests.LoadStage(0);
+        LoadStage(0);
         GameObject button = LevelScene.Canvas.Find("Panel_up/AddLiveNow").gameObject;
         Assert.False(button.activeSelf);
 

@@ -3,7 +3,6 @@ using GooglePlayGames;
 using GooglePlayGames.BasicApi;
 using UnityEngine;
 using UnityEngine.Advertisements;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
@@ -12,21 +11,6 @@ using Xunit;
 /// </summary>
 public class CombatTests : GameTest
 {
-    internal static void LoadStage(int stage)
-    {
-        PreLoadSceneController.idLevel = 0;
-        PreLoadSceneController.idStage = stage;
-        SceneManager.LoadScene("0_level");
-        EngineHost.Frame();
-    }
-
-    internal static tower_controller Tower(int type, Vector3 pos)
-    {
-        gun_parametrs p = level_loader.towerParametrs[type][0];
-        return level_factory.createTower(type, 0, Quaternion.identity, pos, p.radius, p.damage, p.vFire, p.vBullet, p.price)
-            .GetComponent<tower_controller>();
-    }
-
     /// <summary>A tank of the level's road 0 moved to pos (speed 0 keeps it there).</summary>
     internal static enemies_controller Tank(Vector3 pos, float lives, float speed = 0, int price = 10)
     {

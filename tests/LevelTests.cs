@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
@@ -9,20 +8,6 @@ using Xunit;
 /// </summary>
 public class LevelTests : GameTest
 {
-    static void LoadStage(int stage)
-    {
-        PreLoadSceneController.idLevel = 0;
-        PreLoadSceneController.idStage = stage;
-        SceneManager.LoadScene("0_level");
-        EngineHost.Frame();
-    }
-
-    static GameObject BuildTower(int type, Vector3 pos, float angle)
-    {
-        gun_parametrs p = level_loader.towerParametrs[type][0];
-        return level_factory.createTower(type, 0, Quaternion.Euler(0, 0, angle), pos, p.radius, p.damage, p.vFire, p.vBullet, p.price);
-    }
-
     [Fact]
     public void Waves_of_tanks_and_planes_run_the_roads_to_the_win_menu()
     {
@@ -106,7 +91,7 @@ public class LevelTests : GameTest
     public void A_stage_in_progress_is_rebuilt_until_its_save_is_deleted()
     {
         LoadStage(0);
-        BuildTower(1, new Vector3(200, -300), 90);
+        Tower(1, new Vector3(200, -300), 90);
         interface_controller.setMoney(123);
         LevelScene.StageSaver.SaveProgressStage();
 
@@ -127,8 +112,8 @@ public class LevelTests : GameTest
     public void Towers_kept_after_a_won_stage_are_built_at_the_next_one()
     {
         LoadStage(0);
-        BuildTower(0, new Vector3(-300, 200), 0);
-        BuildTower(2, new Vector3(300, -150), 180);
+        Tower(0, new Vector3(-300, 200), 0);
+        Tower(2, new Vector3(300, -150), 180);
         LevelScene.WinMenu.GetComponent<WinGameMenu>().Win();
 
         LoadStage(1);
