@@ -20,7 +20,6 @@ namespace GooglePlayGames.BasicApi.SavedGame
     public interface ISavedGameMetadata
     {
         string Filename { get; }
-        string Description { get; }
         TimeSpan TotalTimePlayed { get; }
     }
 

@@ -3,29 +3,24 @@
 // OnEnable of what it builds wait until it returns. A load asked for during a frame happens at
 // the end of that frame; LoadSceneAsync loads over frames (progress stops at 0.9 until
 // allowSceneActivation).
-using System.Collections.Generic;
 using UnityEngine.Events;
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single = 0, Additive = 1 }
+    public enum LoadSceneMode { Single = 0 }
 
     public struct Scene
     {
         string m_name;
-        int m_buildIndex;
 
-        internal Scene(string name, int buildIndex) { m_name = name; m_buildIndex = buildIndex; }
+        internal Scene(string name) { m_name = name; }
 
         public string name { get { return m_name; } }
-        // The order in which scene names were first loaded.
-        public int buildIndex { get { return m_buildIndex; } }
     }
 
     public static class SceneManager
     {
         static Scene active;
-        static readonly List<string> names = new List<string>();
 
         public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
 
@@ -45,8 +40,7 @@ namespace UnityEngine.SceneManagement
         internal static void Load(string sceneName)
         {
             Engine.UnloadScene();
-            if (!names.Contains(sceneName)) names.Add(sceneName);
-            active = new Scene(sceneName, names.IndexOf(sceneName));
+            active = new Scene(sceneName);
             Engine.suppress++;
             try
             {

@@ -12,7 +12,7 @@ namespace UnityEngine
     internal sealed class Messages
     {
         public MethodInfo Awake, OnEnable, Start, Update, LateUpdate, OnDisable, OnDestroy, OnMouseDown, OnMouseExit,
-            OnTriggerEnter2D, OnTriggerExit2D, OnBecameVisible, OnBecameInvisible, OnApplicationFocus;
+            OnTriggerEnter2D, OnTriggerExit2D, OnBecameVisible, OnBecameInvisible;
     }
 
     internal static class Engine
@@ -59,7 +59,6 @@ namespace UnityEngine
                 OnTriggerExit2D = FindMethod(t, "OnTriggerExit2D", 1) ?? FindMethod(t, "OnTriggerExit2D", 0),
                 OnBecameVisible = FindMethod(t, "OnBecameVisible", 0),
                 OnBecameInvisible = FindMethod(t, "OnBecameInvisible", 0),
-                OnApplicationFocus = FindMethod(t, "OnApplicationFocus", 1),
             };
             messageCache[t] = m;
             return m;
@@ -707,12 +706,6 @@ namespace UnityEngine
             return b.min.x <= v.xMax && b.max.x >= v.xMin && b.min.y <= v.yMax && b.max.y >= v.yMin;
         }
 
-        internal static bool InView(Renderer r)
-        {
-            Camera cam = Camera.main;
-            return cam != null && !r.destroyed && r.enabled && r.m_gameObject.m_activeInHierarchy && Intersects(r.bounds, cam.ViewRect);
-        }
-
         static void Visibility()
         {
             Camera cam = Camera.main;
@@ -727,12 +720,6 @@ namespace UnityEngine
                 r.visible = v;
                 Send(go, v ? (Func<Messages, MethodInfo>)(m => m.OnBecameVisible) : m => m.OnBecameInvisible, false, null);
             }
-        }
-
-        internal static void SendApplicationFocus(bool focus)
-        {
-            foreach (GameObject go in objects.ToArray())
-                if (!go.destroyed && go.m_activeInHierarchy) Send(go, m => m.OnApplicationFocus, true, focus);
         }
 
         // ---- the frame

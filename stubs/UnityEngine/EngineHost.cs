@@ -83,8 +83,5 @@ namespace UnityEngine
             Engine.MakeAsset(prefab);
             Resources.assets[path] = prefab;
         }
-
-        // OnApplicationFocus(focus) to the active, enabled scripts.
-        public static void SendApplicationFocus(bool focus) { Engine.SendApplicationFocus(focus); }
     }
 }

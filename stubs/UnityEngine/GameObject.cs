@@ -37,19 +37,8 @@ namespace UnityEngine
         public Transform transform { get { return m_transform; } }
         public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return m_activeSelf; } }
-        public bool activeInHierarchy { get { return isAsset ? ActiveSelfChain() : m_activeInHierarchy; } }
         public string tag { get { return m_tag; } set { m_tag = value; } }
         public bool CompareTag(string tag) { return m_tag == tag; }
-
-        // For prefab assets: activeSelf of this object and its parents.
-        internal bool ActiveSelfChain()
-        {
-            for (Transform t = m_transform; t != null; t = t.m_parent)
-                if (!t.m_gameObject.m_activeSelf) return false;
-            return true;
-        }
-
-        internal bool QueryActive { get { return isAsset ? ActiveSelfChain() : m_activeInHierarchy; } }
 
         public void SetActive(bool value)
         {
@@ -92,56 +81,6 @@ namespace UnityEngine
             foreach (Component c in components)
                 if (type.IsInstanceOfType(c)) return c;
             return null;
-        }
-
-        public T[] GetComponents<T>()
-        {
-            List<T> list = new List<T>();
-            foreach (Component c in components)
-                if (c is T) list.Add((T)(object)c);
-            return list.ToArray();
-        }
-
-        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            T[] all = GetComponentsInChildren<T>(includeInactive);
-            return all.Length > 0 ? all[0] : default(T);
-        }
-
-        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
-            List<T> list = new List<T>();
-            if (includeInactive || QueryActive) Collect(this, includeInactive, list);
-            return list.ToArray();
-        }
-
-        static void Collect<T>(GameObject go, bool includeInactive, List<T> list)
-        {
-            foreach (Component c in go.components)
-                if (c is T) list.Add((T)(object)c);
-            foreach (Transform child in go.m_transform.m_children)
-                if (includeInactive || child.m_gameObject.m_activeSelf) Collect(child.m_gameObject, includeInactive, list);
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            T[] all = GetComponentsInParent<T>(false);
-            return all.Length > 0 ? all[0] : default(T);
-        }
-
-        public T[] GetComponentsInParent<T>() { return GetComponentsInParent<T>(false); }
-        public T[] GetComponentsInParent<T>(bool includeInactive)
-        {
-            List<T> list = new List<T>();
-            for (Transform t = m_transform; t != null; t = t.m_parent)
-            {
-                if (!includeInactive && !t.m_gameObject.QueryActive) continue;
-                foreach (Component c in t.m_gameObject.components)
-                    if (c is T) list.Add((T)(object)c);
-            }
-            return list.ToArray();
         }
 
         public static GameObject Find(string name)

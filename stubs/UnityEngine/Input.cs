@@ -5,11 +5,10 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
+    public enum TouchPhase { Began = 0, Moved = 1, Ended = 3 }
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
@@ -17,14 +16,13 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
         Escape = 27
     }
 
     public static class Input
     {
-        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
-        static readonly bool[] mHeld = new bool[3], mDown = new bool[3], mUp = new bool[3];
+        static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+        static readonly bool[] mDown = new bool[3], mUp = new bool[3];
         static Vector3 m_mousePosition;
         static Touch[] m_touches = new Touch[0];
         // Host input waiting for its frame: (frame, change).
@@ -32,15 +30,12 @@ namespace UnityEngine
         static Touch[] nextTouches;
         static int nextTouchesFrame = -1;
 
-        public static bool GetKey(KeyCode key) { return held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-        public static bool GetMouseButton(int button) { return button >= 0 && button < 3 && mHeld[button]; }
         public static bool GetMouseButtonDown(int button) { return button >= 0 && button < 3 && mDown[button]; }
         public static bool GetMouseButtonUp(int button) { return button >= 0 && button < 3 && mUp[button]; }
         public static Vector3 mousePosition { get { return m_mousePosition; } }
         public static int touchCount { get { return m_touches.Length; } }
-        public static Touch[] touches { get { return (Touch[])m_touches.Clone(); } }
 
         public static Touch GetTouch(int index)
         {
@@ -50,10 +45,10 @@ namespace UnityEngine
 
         internal static void Schedule(int frame, Action change) { scheduled.Add(new KeyValuePair<int, Action>(frame, change)); }
 
-        internal static void KeyDown(KeyCode k) { held.Add(k); down.Add(k); }
-        internal static void KeyUp(KeyCode k) { held.Remove(k); up.Add(k); }
-        internal static void ButtonDown(Vector2 p) { m_mousePosition = p; mHeld[0] = true; mDown[0] = true; }
-        internal static void ButtonUp(Vector2 p) { m_mousePosition = p; mHeld[0] = false; mUp[0] = true; }
+        internal static void KeyDown(KeyCode k) { down.Add(k); }
+        internal static void KeyUp(KeyCode k) { up.Add(k); }
+        internal static void ButtonDown(Vector2 p) { m_mousePosition = p; mDown[0] = true; }
+        internal static void ButtonUp(Vector2 p) { m_mousePosition = p; mUp[0] = true; }
 
         internal static void SetTouches(int frame, Touch[] t)
         {
@@ -75,8 +70,8 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            held.Clear(); down.Clear(); up.Clear();
-            for (int i = 0; i < 3; i++) { mHeld[i] = mDown[i] = mUp[i] = false; }
+            down.Clear(); up.Clear();
+            for (int i = 0; i < 3; i++) { mDown[i] = mUp[i] = false; }
             m_mousePosition = Vector3.zero;
             m_touches = new Touch[0];
             nextTouches = null;

@@ -16,11 +16,5 @@ namespace UnityEngine
             if (routine == null) throw new ArgumentNullException("routine");
             return Engine.StartCoroutine(this, routine);
         }
-
-        public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, c => c.routine == routine); }
-        public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(this, c => c == routine); }
-        public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 }

@@ -9,9 +9,6 @@ namespace UnityEngine
         internal RaycastHit2D(Collider2D c) { m_collider = c; }
 
         public Collider2D collider { get { return m_collider; } }
-        public Transform transform { get { return m_collider != null ? m_collider.transform : null; } }
-
-        public static implicit operator bool(RaycastHit2D hit) { return hit.m_collider != null; }
     }
 
     public static class Physics2D

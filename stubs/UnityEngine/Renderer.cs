@@ -9,12 +9,9 @@ namespace UnityEngine
         bool m_enabled = true;
         [NonSerialized] internal bool visible;
 
-        public bool enabled { get { return m_enabled; } set { m_enabled = value; } }
+        public bool enabled { get { return m_enabled; } }
 
         public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
-
-        // Kept each frame for objects that listen; worked out now for the others.
-        public bool isVisible { get { return m_gameObject.visReceiver ? visible : Engine.InView(this); } }
     }
 
     public sealed class SpriteRenderer : Renderer
@@ -41,7 +38,6 @@ namespace UnityEngine
 
         Sprite() { }
 
-        public Rect rect { get { return m_rect; } }
         // In pixels from the rect's bottom-left corner.
         public Vector2 pivot { get { return m_pivot; } }
         public float pixelsPerUnit { get { return m_pixelsPerUnit; } }
@@ -58,8 +54,6 @@ namespace UnityEngine
         }
 
         // pivot is normalised (0..1) over the rect, as Unity.
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return Create(texture, rect, pivot, 100f); }
-
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
         {
             Sprite s = new Sprite();

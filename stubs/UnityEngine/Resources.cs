@@ -10,25 +10,15 @@ namespace UnityEngine
 {
     public class TextAsset : Object
     {
-        readonly byte[] m_bytes;
         readonly string m_text;
-
-        public TextAsset() : this("") { }
-        public TextAsset(string text)
-        {
-            m_text = text ?? "";
-            m_bytes = Encoding.UTF8.GetBytes(m_text);
-        }
 
         internal TextAsset(byte[] bytes, string name)
         {
-            m_bytes = bytes;
             m_text = new UTF8Encoding(false).GetString(bytes).TrimStart('\uFEFF');
             this.name = name;
         }
 
         public string text { get { return m_text; } }
-        public byte[] bytes { get { return m_bytes; } }
         public override string ToString() { return m_text; }
     }
 
@@ -49,8 +39,6 @@ namespace UnityEngine
             Object a = Load(path);
             return a != null && systemTypeInstance.IsInstanceOfType(a) ? a : null;
         }
-
-        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 
         static TextAsset LoadText(string path)
         {

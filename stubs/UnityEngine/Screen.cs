@@ -1,5 +1,4 @@
-// Stand-in for UnityEngine.Screen: the screen size (1280x720 unless the host calls
-// SetResolution) and the sleep timeout.
+// Stand-in for UnityEngine.Screen: the screen size (1280x720) and the sleep timeout.
 namespace UnityEngine
 {
     public static class SleepTimeout
@@ -15,12 +14,6 @@ namespace UnityEngine
         public static int width { get { return m_width; } }
         public static int height { get { return m_height; } }
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-
-        public static void SetResolution(int width, int height, bool fullscreen)
-        {
-            m_width = width;
-            m_height = height;
-        }
 
         internal static void Reset()
         {

@@ -5,7 +5,7 @@ namespace UnityEngine
     public static class Time
     {
         internal static double scaledTime;
-        static float m_deltaTime, m_unscaledDeltaTime;
+        static float m_deltaTime;
         static float m_timeScale = 1f;
         static float m_fixedDeltaTime = 0.02f;
         static float m_maximumDeltaTime = 1f / 3f;
@@ -13,7 +13,6 @@ namespace UnityEngine
 
         public static float time { get { return (float)scaledTime; } }
         public static float deltaTime { get { return m_deltaTime; } }
-        public static float unscaledDeltaTime { get { return m_unscaledDeltaTime; } }
         internal static int frameCount { get { return m_frameCount; } }
         public static float timeScale { get { return m_timeScale; } set { m_timeScale = value < 0f ? 0f : value; } }
         public static float fixedDeltaTime { get { return m_fixedDeltaTime; } set { m_fixedDeltaTime = value; } }
@@ -22,7 +21,6 @@ namespace UnityEngine
         internal static void Advance(float dt)
         {
             m_frameCount++;
-            m_unscaledDeltaTime = dt;
             m_deltaTime = System.Math.Min(dt, m_maximumDeltaTime) * m_timeScale;
             scaledTime += m_deltaTime;
         }
@@ -30,7 +28,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             scaledTime = 0;
-            m_deltaTime = m_unscaledDeltaTime = 0f;
+            m_deltaTime = 0f;
             m_timeScale = 1f;
             m_fixedDeltaTime = 0.02f;
             m_maximumDeltaTime = 1f / 3f;

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum Space { World = 0, Self = 1 }
+    public enum Space { Self = 1 }
 
     public class Transform : Component, IEnumerable
     {
@@ -21,7 +21,6 @@ namespace UnityEngine
         public Vector3 localPosition { get { return m_localPosition; } set { m_localPosition = value; } }
         public Quaternion localRotation { get { return m_localRotation; } set { m_localRotation = value; } }
         public Vector3 localScale { get { return m_localScale; } set { m_localScale = value; } }
-        public Vector3 localEulerAngles { get { return m_localRotation.eulerAngles; } set { m_localRotation = Quaternion.Euler(value); } }
 
         public Vector3 position
         {
@@ -51,10 +50,6 @@ namespace UnityEngine
                 return s;
             }
         }
-
-        public Vector3 right { get { return Rotate(rotation, new Vector3(1f, 0f, 0f)); } }
-        public Vector3 up { get { return Rotate(rotation, new Vector3(0f, 1f, 0f)); } }
-        public Vector3 forward { get { return Rotate(rotation, new Vector3(0f, 0f, 1f)); } }
 
         internal Vector3 TransformPoint(Vector3 p)
         {
@@ -113,17 +108,6 @@ namespace UnityEngine
             position = new Vector3(p.x + d.x, p.y + d.y, p.z + d.z);
         }
         public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-        public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
-
-        public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
-        public void Rotate(Vector3 eulers, Space relativeTo)
-        {
-            Quaternion q = Quaternion.Euler(eulers);
-            if (relativeTo == Space.Self) m_localRotation = m_localRotation * q;
-            else rotation = q * rotation;
-        }
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
-        public void Rotate(float x, float y, float z, Space relativeTo) { Rotate(new Vector3(x, y, z), relativeTo); }
 
         public Transform parent { get { return m_parent; } set { SetParent(value, true); } }
         public int childCount { get { return m_children.Count; } }

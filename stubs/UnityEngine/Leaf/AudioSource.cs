@@ -6,8 +6,6 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool mute;
-        public bool loop;
-        public float volume = 1f;
 
         bool playing;
 
@@ -17,11 +15,6 @@ namespace UnityEngine
         public void Play()
         {
             playing = enabled && clip != null;
-        }
-
-        public void Stop()
-        {
-            playing = false;
         }
     }
 }

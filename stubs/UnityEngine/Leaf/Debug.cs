@@ -13,9 +13,7 @@ namespace UnityEngine
             if (On) Console.Error.WriteLine(kind + message);
         }
 
-        public static void Log(object message) { Write("", message); }
         public static void LogWarning(object message) { Write("Warning: ", message); }
         public static void LogError(object message) { Write("Error: ", message); }
-        public static void LogException(Exception exception) { Write("Exception: ", exception); }
     }
 }

@@ -4,6 +4,5 @@ namespace UnityEngine
 {
     public class EllipsoidParticleEmitter : Component
     {
-        public bool emit = true;
     }
 }

@@ -22,8 +22,6 @@ namespace UnityEngine
         public override int width { get { return w; } }
         public override int height { get { return h; } }
 
-        public void Release() { }
-
         // Every pixel of a render target here, as no camera draws into it.
         internal Color GetPixel(int x, int y) { return Color.black; }
     }

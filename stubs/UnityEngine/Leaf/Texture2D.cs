@@ -25,16 +25,6 @@ namespace UnityEngine
             pixels = new Color[width * height];
         }
 
-        public override int width { get { return w; } }
-        public override int height { get { return h; } }
-
-        public Color GetPixel(int x, int y)
-        {
-            x = Math.Clamp(x, 0, w - 1);
-            y = Math.Clamp(y, 0, h - 1);
-            return pixels[y * w + x];
-        }
-
         public void SetPixel(int x, int y, Color color)
         {
             if (x < 0 || y < 0 || x >= w || y >= h) return;

@@ -1,11 +1,9 @@
-// Stand-in for UnityEngine.Random: a seedable random source shared by the game.
+// Stand-in for UnityEngine.Random: a random source shared by the game.
 namespace UnityEngine
 {
     public static class Random
     {
         static System.Random rng = new System.Random();
-
-        public static void InitState(int seed) { rng = new System.Random(seed); }
 
         // Max excluded; returns min when the range is empty.
         public static int Range(int min, int max)
@@ -24,18 +22,6 @@ namespace UnityEngine
         public static float value
         {
             get { return rng.Next(0, (1 << 24) + 1) / (float)(1 << 24); }
-        }
-
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                while (true)
-                {
-                    Vector2 p = new Vector2(Range(-1f, 1f), Range(-1f, 1f));
-                    if (p.sqrMagnitude <= 1f) return p;
-                }
-            }
         }
     }
 }
