@@ -207,13 +207,14 @@ public static class LevelScene
 
     static Text Label(string name, Transform parent)
     {
-        return Obj(name, parent, Vector3.zero).AddComponent<Text>();
+        Text text = Scenes.Label(name, parent);
+        text.transform.position = Vector3.zero;
+        return text;
     }
 
     static GameObject Obj(string name, Transform parent, Vector3 pos)
     {
-        GameObject go = new GameObject(name);
-        if (parent != null) go.transform.SetParent(parent);
+        GameObject go = Scenes.Obj(name, parent);
         go.transform.position = pos;
         return go;
     }

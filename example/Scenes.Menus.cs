@@ -197,12 +197,7 @@ public static class MenuScene
 
     // ---- parts
 
-    static GameObject Obj(string name, Transform parent)
-    {
-        GameObject go = new GameObject(name);
-        if (parent != null) go.transform.SetParent(parent, false);
-        return go;
-    }
+    static GameObject Obj(string name, Transform parent) { return Scenes.Obj(name, parent); }
 
     static GameObject Hidden(string name, Transform parent)
     {
@@ -211,7 +206,7 @@ public static class MenuScene
         return go;
     }
 
-    static Text Label(string name, Transform parent) { return Obj(name, parent).AddComponent<Text>(); }
+    static Text Label(string name, Transform parent) { return Scenes.Label(name, parent); }
 
     static Image Picture(string name, Transform parent) { return Obj(name, parent).AddComponent<Image>(); }
 

@@ -189,15 +189,7 @@ public static class ShopScene
         return name;
     }
 
-    static Text Label(string name, Transform parent)
-    {
-        return Obj(name, parent).AddComponent<Text>();
-    }
+    static Text Label(string name, Transform parent) { return Scenes.Label(name, parent); }
 
-    static GameObject Obj(string name, Transform parent)
-    {
-        GameObject go = new GameObject(name);
-        if (parent != null) go.transform.SetParent(parent);
-        return go;
-    }
+    static GameObject Obj(string name, Transform parent) { return Scenes.Obj(name, parent); }
 }

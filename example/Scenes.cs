@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
 /// <summary>
@@ -14,6 +15,16 @@ public static partial class Scenes
         SceneManager.sceneLoaded += Build;
         RegisterPrefabs();
     }
+
+    /// <summary>An empty object under parent (at the root when parent is null).</summary>
+    internal static GameObject Obj(string name, Transform parent)
+    {
+        GameObject go = new GameObject(name);
+        if (parent != null) go.transform.SetParent(parent, false);
+        return go;
+    }
+
+    internal static Text Label(string name, Transform parent) { return Obj(name, parent).AddComponent<Text>(); }
 
     static void Build(Scene scene, LoadSceneMode mode)
     {
