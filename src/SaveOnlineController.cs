@@ -40,6 +40,18 @@ public class SaveOnlineController : MonoBehaviour
         }
     }
 
+    // Keeps the changes of this launch in prefs when the game goes to the background or quits.
+    private void OnApplicationPause(bool pauseStatus)
+    {
+        if (pauseStatus)
+            ListToString();
+    }
+
+    private void OnApplicationQuit()
+    {
+        ListToString();
+    }
+
     public static void Change(string name, string type, string value)
     {
         // The name sits at the found index, with its type at +1 and its value at +2.

@@ -279,6 +279,31 @@ public class MenuCloudTests : MenuTest
         Assert.Equal(new[] { "i", "42" }, SaveOnlineController.allDataList.GetRange(i + 1, 2));
         Assert.StartsWith("TotalMoney|i|42|", PlayerPrefs.GetString(PrefManager.AllData));
     }
+
+    [Fact]
+    public void Prefs_changed_with_no_cloud_action_reach_the_cloud_save_of_the_next_launch()
+    {
+        SaveOnlineController.allDataList.Clear();
+        Boot();
+        PrefManager.SetPref(PrefManager.UnlockLevel, 3);
+        EngineHost.Pause(true);
+        Assert.Contains("UnlockLevel|i|3|", PlayerPrefs.GetString(PrefManager.AllData));
+        PrefManager.SetPref(PrefManager.TotalMoney, 5000);
+        Back();
+        Assert.True(EngineHost.QuitCalled);
+
+        // A new launch: the engine and the game's statics start afresh, prefs stay.
+        EngineHost.Reset();
+        Scenes.Install();
+        SaveOnlineController.allDataList.Clear();
+        Boot();
+        MenuScene.Get<main_menu_controller>("Canvas/Main").callCloudMenu();
+        MenuScene.Get<cloud_menu_controller>("Canvas/Cloud").SaveToCloud();
+
+        string saved = System.Text.Encoding.ASCII.GetString(PlayGamesPlatform.Instance.SavedGames["Data"]);
+        Assert.Contains("UnlockLevel|i|3|", saved);
+        Assert.Contains("TotalMoney|i|5000|", saved);
+    }
 }
 
 public class MenuLevelChoiceTests : MenuTest

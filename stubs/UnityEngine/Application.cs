@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Application: persistent data path, identifier, OpenURL (recorded in
-// EngineHost.OpenedUrls), Quit (sets EngineHost.QuitCalled), LoadLevelAsync, system language.
+// EngineHost.OpenedUrls), Quit (sends OnApplicationQuit, sets EngineHost.QuitCalled), LoadLevelAsync, system language.
 using System.IO;
 using System.Reflection;
 using UnityEngine.SceneManagement;
@@ -36,7 +36,11 @@ namespace UnityEngine
         public static SystemLanguage systemLanguage { get { return language; } }
 
         public static void OpenURL(string url) { EngineHost.OpenedUrls.Add(url); }
-        public static void Quit() { EngineHost.QuitCalled = true; }
+        public static void Quit()
+        {
+            Engine.Broadcast(m => m.OnApplicationQuit, null);
+            EngineHost.QuitCalled = true;
+        }
 
         public static AsyncOperation LoadLevelAsync(string name) { return SceneManager.LoadSceneAsync(name); }
     }

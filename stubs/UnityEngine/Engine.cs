@@ -12,7 +12,7 @@ namespace UnityEngine
     internal sealed class Messages
     {
         public MethodInfo Awake, OnEnable, Start, Update, LateUpdate, OnDisable, OnDestroy, OnMouseDown, OnMouseExit,
-            OnTriggerEnter2D, OnTriggerExit2D, OnBecameVisible, OnBecameInvisible;
+            OnTriggerEnter2D, OnTriggerExit2D, OnBecameVisible, OnBecameInvisible, OnApplicationPause, OnApplicationQuit;
     }
 
     internal static class Engine
@@ -59,6 +59,8 @@ namespace UnityEngine
                 OnTriggerExit2D = FindMethod(t, "OnTriggerExit2D", 1) ?? FindMethod(t, "OnTriggerExit2D", 0),
                 OnBecameVisible = FindMethod(t, "OnBecameVisible", 0),
                 OnBecameInvisible = FindMethod(t, "OnBecameInvisible", 0),
+                OnApplicationPause = FindMethod(t, "OnApplicationPause", 1),
+                OnApplicationQuit = FindMethod(t, "OnApplicationQuit", 0),
             };
             messageCache[t] = m;
             return m;
@@ -104,6 +106,13 @@ namespace UnityEngine
                 MethodInfo m = which(mb.msgs);
                 if (m != null) Call(mb, m, arg);
             }
+        }
+
+        // A message to every enabled script of the active objects (pause, quit).
+        internal static void Broadcast(Func<Messages, MethodInfo> which, object arg)
+        {
+            foreach (GameObject go in objects.ToArray())
+                if (!go.destroyed && go.m_activeInHierarchy) Send(go, which, true, arg);
         }
 
         // ---- components and activation

@@ -1,6 +1,6 @@
 // HOST-ONLY API of the UnityEngine stand-in: this is NOT part of Unity's API. The host (example/)
 // and the tests play the engine's part with it: run frames, give input for the coming frames,
-// register prefabs, and read what the game asked of the platform (URLs opened, quit).
+// register prefabs, pause the game, and read what the game asked of the platform (URLs opened, quit).
 using System;
 using System.Collections.Generic;
 
@@ -53,6 +53,9 @@ namespace UnityEngine
             }
             return true;
         }
+
+        // The system sends the game to the background (true) and back (false): OnApplicationPause.
+        public static void Pause(bool paused) { Engine.Broadcast(m => m.OnApplicationPause, paused); }
 
         // Down for the next frame, up the frame after.
         public static void PressKey(KeyCode key)
