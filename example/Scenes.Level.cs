@@ -382,7 +382,7 @@ public static class LevelScene
         }
         else if (type == 2)
         {
-            GameObject snow = Obj("snow", go.transform, new Vector3(40, 0, 0));
+            GameObject snow = Art(Obj("snow", go.transform, new Vector3(40, 0, 0)), 10, 10).gameObject;
             MyEmitter emitter = snow.AddComponent<MyEmitter>();
             emitter.speed = 300;
             emitter.numParticles = 20;

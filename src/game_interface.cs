@@ -68,6 +68,7 @@ public class game_interface : MonoBehaviour
     public void startLines()
     {
         road.GetComponent<road_controller>().StartLine();
+        start.SetActive(false);
     }
     public void callMenu()
     {

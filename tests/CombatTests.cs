@@ -110,11 +110,13 @@ public class CombatTests : GameTest
     public void The_frost_tower_slows_the_tanks_in_front_of_it_without_hurting_them()
     {
         LoadStage(0);
-        Tower(2, new Vector3(0, 200));
+        Transform snow = ((tower2_controller)Tower(2, new Vector3(0, 200))).snowEmitter.transform;
         enemies_controller tank = Tank(new Vector3(150, 200), 100, 1);
         float freeze = enemies_controller.totalFreeze;
 
         EngineHost.RunFor(0.5f);
+        // Snow particles fly while it slows the tank.
+        Assert.True(snow.GetChild(0).gameObject.activeSelf);
         Assert.True(enemies_controller.totalFreeze > freeze);
         Assert.True(tank.GetComponent<SpriteRenderer>().color.r < 1);
         Assert.False(tank.lifeLine.gameObject.activeSelf);

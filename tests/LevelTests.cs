@@ -17,6 +17,8 @@ public class LevelTests : GameTest
         Assert.Equal("0/3", LevelScene.HudText("wave"));
 
         LevelScene.Game.startLines();
+        // The Start button hides, so the waves run once.
+        Assert.False(LevelScene.Game.start.activeSelf);
         int tanks = 0, planes = 0;
         bool shadowFollows = false;
         Assert.True(EngineHost.RunUntil(() =>
