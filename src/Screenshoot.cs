@@ -42,10 +42,11 @@ public class Screenshoot : MonoBehaviour
         // The Render folder must already exist or the write throws; numbering starts at 0 on each
         // run, overwriting earlier files.
         File.WriteAllBytes("Render/r_" + numImage + ".png", tex.EncodeToPNG());
-        // Restores on-screen rendering and frees the per-frame render texture.
+        // Restores on-screen rendering and frees the per-frame textures.
         screenshotCamera.targetTexture = null;
         RenderTexture.active = null;
         Object.Destroy(renderTex);
+        Object.Destroy(tex);
         numImage++;
     }
 }

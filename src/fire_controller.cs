@@ -1,17 +1,19 @@
 using UnityEngine;
 
 public class fire_controller : MonoBehaviour {
-	float timeLife;
+	public float timeLife;
 	float timeLife0;
 	EllipsoidParticleEmitter emitter;
 
 	// Use this for initialization
 	void Start () {
+		timeLife0 = timeLife;
 		emitter = GetComponent<EllipsoidParticleEmitter> ();
 
 	}
 	
 	public void init(){
+		timeLife0 = timeLife;
 		emitter = GetComponent<EllipsoidParticleEmitter> ();
 	}
 	
@@ -25,7 +27,5 @@ public class fire_controller : MonoBehaviour {
 			gameObject.SetActive(false);
 			timeLife=timeLife0;
 		}
-		// Because refresh runs every frame, the countdown restarts from timeLife0 after each step.
-		refresh ();
 	}
 }

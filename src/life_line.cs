@@ -63,7 +63,8 @@ public class life_line : MonoBehaviour
         gameObject.SetActive(false);
         gameObject.GetComponent<time_life>().refresh();
 
-        smokeTransform.gameObject.SetActive(false);
+        if (smokeTransform != null)
+            smokeTransform.gameObject.SetActive(false);
         cashTransform.localPosition = new Vector3();
         
 		if (lifeEmmiter != null)
@@ -138,7 +139,7 @@ public class life_line : MonoBehaviour
 
 		curLifeTransform.localScale = new Vector3(koef, 1, 1);		
 		
-		if (koef < 0.8f)
+		if (koef < 0.8f && lifeEmmiter != null)
 		{
 			smokeTransform.gameObject.SetActive(true);
 			float koef2 = 1 - koef;

@@ -4,7 +4,8 @@ public class smoke_controller : MonoBehaviour {
 
 	public Transform target;
 	Transform cashTransform;
-	float timeLife;
+	public float timeLife;
+	float timeLife0;
 	EllipsoidParticleEmitter emitter;
 
 	// Use this for initialization
@@ -14,6 +15,7 @@ public class smoke_controller : MonoBehaviour {
 	}
 	
 	public void init(int type){
+		timeLife0 = timeLife;
 		emitter = GetComponent<EllipsoidParticleEmitter> ();
 		cashTransform = transform;
 		cashTransform.parent = level_factory.smoke.GetChild (type);
@@ -27,6 +29,7 @@ public class smoke_controller : MonoBehaviour {
 		gameObject.SetActive (true);
 		cashTransform = transform;
 		target = newTarget;
+		timeLife = timeLife0;
 	}
 	
 	// Update is called once per frame

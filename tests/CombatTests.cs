@@ -107,6 +107,39 @@ public class CombatTests : GameTest
     }
 
     [Fact]
+    public void An_enemy_without_a_smoke_emitter_spawns_and_is_hurt_below_four_fifths()
+    {
+        LoadStage(0);
+        ((GameObject)Resources.Load("prefabs/tanks/tank_0")).GetComponent<enemies_controller>().lifeLine.GetComponent<life_line>().lifeEmmiterTransform = null;
+        Tower(0, new Vector3(0, 200));
+        enemies_controller tank = Tank(new Vector3(150, 200), 100);
+
+        Assert.True(EngineHost.RunUntil(() => Life(tank) < 0.8f, 5));
+        Assert.Empty(EngineHost.Errors);
+    }
+
+    [Fact]
+    public void Fire_and_smoke_hide_once_their_time_is_up()
+    {
+        LoadStage(0);
+        GameObject fire = new GameObject("fire");
+        fire.AddComponent<fire_controller>().timeLife = 1;
+        smoke_controller smoke = new GameObject("smoke").AddComponent<smoke_controller>();
+        smoke.timeLife = 1;
+        smoke.init(0);
+        smoke.refresh(null);
+
+        EngineHost.RunFor(0.5f);
+        Assert.True(fire.activeSelf && smoke.gameObject.activeSelf);
+        EngineHost.RunFor(0.6f);
+        Assert.False(fire.activeSelf || smoke.gameObject.activeSelf);
+        // Shown again from the pool, the smoke has its full time once more.
+        smoke.refresh(null);
+        EngineHost.RunFor(0.5f);
+        Assert.True(smoke.gameObject.activeSelf);
+    }
+
+    [Fact]
     public void The_frost_tower_slows_the_tanks_in_front_of_it_without_hurting_them()
     {
         LoadStage(0);
