@@ -85,18 +85,25 @@ public class SaveOnlineController : MonoBehaviour
     }
 
     /// <summary>
-    /// Appends to allDataList without clearing it. Text after the last '|' is dropped, and an empty
+    /// Merges into allDataList without clearing it: a name already there takes the read type and
+    /// value, a new one is appended. Text after the last whole triple is dropped, and an empty
     /// string adds nothing.
     /// </summary>
     public static void StringToList()
     {
         string helper = string.Empty;
+        List<string> triple = new List<string>();
 
         for (int i = 0; i < allDataString.Length; i++) {
             if (allDataString[i].Equals('|'))
             {
-                allDataList.Add(helper);
+                triple.Add(helper);
                 helper = string.Empty;
+                if (triple.Count == 3)
+                {
+                    Change(triple[0], triple[1], triple[2]);
+                    triple.Clear();
+                }
                 continue;
             }
 
@@ -163,7 +170,7 @@ public class SaveOnlineController : MonoBehaviour
 
     public static void ReadData(bool isMessage)
     {
-        // Persists the current local list before cloud entries are appended to it.
+        // Persists the current local list before cloud entries are merged into it.
         ListToString();
 
         ISWAITMESSAGE = isMessage;
@@ -295,6 +302,11 @@ public class SaveOnlineController : MonoBehaviour
             }
 
         }
+        else
+        {
+            if (ISWAITMESSAGE)
+                CloseWaitCloud();
+        }
     }
 
     public static byte[] convertDataToByte(byte[] data)
@@ -306,8 +318,7 @@ public class SaveOnlineController : MonoBehaviour
     public static void convertByteToData(byte[] data)
     {
         allDataString = Encoding.ASCII.GetString(data);
-        // Cloud triples follow the local ones, so for a duplicated name the cloud value is written
-        // last.
+        // Cloud triples replace the local ones of the same name.
         StringToList();
         LoadFromCloud();
     }

@@ -260,6 +260,12 @@ public class MenuCloudTests : MenuTest
         // Set only after the save: the local value stays.
         Assert.Equal("$9", PrefManager.GetStringPref(PrefManager.StringItemDonate, 2));
 
+        // A change after the read is saved and read back, not an older copy.
+        PrefManager.SetPref(PrefManager.MagazineMoney, 300);
+        cloud.SaveToCloud();
+        cloud.LoadFromCloud();
+        Assert.Equal(300, PrefManager.GetIntPref(PrefManager.MagazineMoney));
+
         Back();
         Assert.False(MenuScene.CanvasAnimator.GetBool("ShowCloud"));
         Assert.False(EngineHost.QuitCalled);
