@@ -93,7 +93,7 @@ public void updateTower()
 
                 if (rc.collider != gameObject.GetComponent<Collider2D>())
                 {
-                    СloseMenu();
+                    CloseMenu();
                 }
 
             }
@@ -104,10 +104,10 @@ public void updateTower()
     private void OnMouseExit()
     {
         
-        СloseMenu();
+        CloseMenu();
     }
 
-    private void СloseMenu()
+    private void CloseMenu()
     {
         // No tower has been selected before the first setTower call.
         if(tower!=null)
