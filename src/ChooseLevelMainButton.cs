@@ -71,11 +71,11 @@ public class ChooseLevelMainButton : MonoBehaviour
         {
             for (int i = 0; i < transform.parent.childCount; i++)
             {
-                ChooseLevelMainButton temp = transform.parent.GetChild(i).GetComponent<ChooseLevelMainButton>();
+                ChooseLevelMainButton levelButton = transform.parent.GetChild(i).GetComponent<ChooseLevelMainButton>();
 
-                for (int j = 0; j < temp.stage.Count; j++)
+                for (int j = 0; j < levelButton.stage.Count; j++)
                 {
-                    temp.stage[j].isChoose.SetActive(false);
+                    levelButton.stage[j].isChoose.SetActive(false);
                 }
             }
 
@@ -131,9 +131,9 @@ public class ChooseLevelMainButton : MonoBehaviour
         else
             if (Input.GetMouseButtonDown(0))//отслеживание потери интереса кнопки после выбора уровня
             {
-                var sqr_pos =cam.ScreenToWorldPoint(Input.mousePosition);
+                var touchPos =cam.ScreenToWorldPoint(Input.mousePosition);
                 
-                    RaycastHit2D hit = Physics2D.Raycast(sqr_pos, Vector2.zero);
+                    RaycastHit2D hit = Physics2D.Raycast(touchPos, Vector2.zero);
                     // A click that hits no 2D collider closes this button. Update runs this check
                     // even when the button is not shown.
                     if (hit.collider == null)

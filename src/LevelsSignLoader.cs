@@ -41,13 +41,13 @@ public class LevelsSignLoader : MonoBehaviour
         // once.
         for (int i = 0; i < 5; i++)
         {
-            ChooseLevelMainButton temp = transform.GetChild(i).GetComponent<ChooseLevelMainButton>();
+            ChooseLevelMainButton levelButton = transform.GetChild(i).GetComponent<ChooseLevelMainButton>();
 
-            for (int j = 0; j < temp.stage.Count; j++)
+            for (int j = 0; j < levelButton.stage.Count; j++)
             {
                 if (
-                    temp.stage[j].stars.transform.GetChild(1).gameObject.activeSelf ||
-                    temp.stage[j].stars.transform.GetChild(2).gameObject.activeSelf
+                    levelButton.stage[j].stars.transform.GetChild(1).gameObject.activeSelf ||
+                    levelButton.stage[j].stars.transform.GetChild(2).gameObject.activeSelf
                     )
                 {
                     continue;

@@ -24,10 +24,10 @@ public class button_gun_script : MonoBehaviour
         cashTransform.Find("Text").gameObject.SetActive(true);
         cashTransform.Find("Tower").gameObject.SetActive(true);
         cashTransform.Find("Close").gameObject.SetActive(false);
-        var tempObj = cashTransform.Find("Air");
-        if (tempObj != null)
+        var air = cashTransform.Find("Air");
+        if (air != null)
         {
-            tempObj.gameObject.SetActive(true);
+            air.gameObject.SetActive(true);
         }
                
         // Types other than 0 and 1 leave the icon uninitialised and the price text unchanged.

@@ -6,7 +6,7 @@ public class camera_controller : MonoBehaviour {
 
 	Transform cashTransform;
 	Camera currentCamera;
-	int fps;
+	int moveSpeed;
 	Transform gun_ico;
 	float maxXleft, maxXright;
 	float maxYleft, maxYright;
@@ -43,7 +43,7 @@ public class camera_controller : MonoBehaviour {
 		gun_ico = GameObject.Find ("gun_ico").transform;
 		// Used as the MoveTowards step per second. At 60 fps that is about 60 units per frame, so
 		// the camera effectively jumps straight to its target.
-		fps = 60 * 60;
+		moveSpeed = 60 * 60;
 		// Scales pinch pixel deltas to a 1280-wide reference. A 640-wide screen gives 2.
 		curWidthToNormal=1280.0f/Screen.width; 
 		zoomTo = Vector3.zero;
@@ -118,7 +118,7 @@ public class camera_controller : MonoBehaviour {
 				if (currentCamera.orthographicSize != ortoSizeMin){
 					// Shifts the camera so the pivot stays under the same screen point while
 					// zooming. This is skipped at minimum size.
-					cashTransform.position= Vector3.MoveTowards(cashTransform.position, -currentCamera.ScreenToWorldPoint(Input.mousePosition)+cashTransform.position + zoomTo, fps*Time.deltaTime);
+					cashTransform.position= Vector3.MoveTowards(cashTransform.position, -currentCamera.ScreenToWorldPoint(Input.mousePosition)+cashTransform.position + zoomTo, moveSpeed*Time.deltaTime);
 				}
 			}
 
@@ -172,7 +172,7 @@ public class camera_controller : MonoBehaviour {
 				if (Input.GetTouch (0).phase == TouchPhase.Moved) {
 					//create vector dragOrigin-currentCamera.ScreenToWorldPoint(Input.GetTouch(0).position)
 					//and add it to position of camera
-						cashTransform.position= Vector3.MoveTowards(cashTransform.position, -currentCamera.ScreenToWorldPoint(Input.GetTouch(0).position)+cashTransform.position+ dragOrigin, fps*Time.deltaTime);
+						cashTransform.position= Vector3.MoveTowards(cashTransform.position, -currentCamera.ScreenToWorldPoint(Input.GetTouch(0).position)+cashTransform.position+ dragOrigin, moveSpeed*Time.deltaTime);
 
 						//clamp
 						Vector3 dir = cashTransform.position;

@@ -11,7 +11,7 @@ public class enemies_controller : MonoBehaviour
     protected Transform cashTransform;
     protected float slowCoef;
     protected SpriteRenderer rendererSprite;
-    protected int k = 1;
+    protected int nextPoint = 1;
     protected int price;
     protected System.Collections.Generic.List<Vector3> road=new System.Collections.Generic.List<Vector3>();
     public float distToNextSegment;
@@ -64,7 +64,7 @@ public class enemies_controller : MonoBehaviour
         lifeLine_controller.refresh(lives);
         gameObject.SetActive(true);
         // Starts at 1 because road[0] is the spawn point, so the first target is road[1].
-        k = 1;
+        nextPoint = 1;
         slowCoef = 0;
         rendererSprite.color = Color.white;
 
@@ -140,14 +140,14 @@ public class enemies_controller : MonoBehaviour
     {
         // A waypoint counts as reached inside a square box of half-width distToNextSegment on each
         // axis.
-        if (Mathf.Abs(cashTransform.position.y - road[k].y) < distToNextSegment)
+        if (Mathf.Abs(cashTransform.position.y - road[nextPoint].y) < distToNextSegment)
         {
-            if (Mathf.Abs(cashTransform.position.x - road[k].x) < distToNextSegment)
+            if (Mathf.Abs(cashTransform.position.x - road[nextPoint].x) < distToNextSegment)
             {
-                k++;
+                nextPoint++;
                 // Passing the last point costs a life, and the lose menu opens at 0 or below. The
                 // return skips movement for this frame.
-                if (k == road.Count)
+                if (nextPoint == road.Count)
                 {
                     deActivate();
 
@@ -171,7 +171,7 @@ public class enemies_controller : MonoBehaviour
 
         if (isUpdate)
         {
-            float ang = Mathf.Atan2(road[k].y - cashTransform.position.y, road[k].x - cashTransform.position.x) * Mathf.Rad2Deg;
+            float ang = Mathf.Atan2(road[nextPoint].y - cashTransform.position.y, road[nextPoint].x - cashTransform.position.x) * Mathf.Rad2Deg;
             
             cashTransform.rotation = Quaternion.RotateTowards(cashTransform.rotation, Quaternion.Euler(0, 0, ang), angRotationTemp);
             returnAgility(1.2f);

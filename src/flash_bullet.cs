@@ -41,7 +41,7 @@ public class flash_bullet : MonoBehaviour {
 		// vFire is hits per second. 4 gives 0.25 s between hits.
 		timeShoot0 = 1 / vFire;
 		timeShoot = timeShoot0;
-		setPatametrs ();
+		setParameters ();
 		gameObject.SetActive (true);
 	}
 
@@ -56,7 +56,7 @@ public class flash_bullet : MonoBehaviour {
 			}
 			if (isChain ()) {
 				// Re-aims every frame and deactivates if the target has moved beyond maxDist.
-				setPatametrs ();
+				setParameters ();
 				if (timeShoot < 0) {
 					timeShoot = timeShoot0;
 					searchTarget ();
@@ -72,7 +72,7 @@ public class flash_bullet : MonoBehaviour {
 		}
 	}
 
-	void setPatametrs(){
+	void setParameters(){
 		// Only x and y follow `from`; the segment keeps its own z.
 		cashTransform.position = new Vector3 (from.position.x, from.position.y, cashTransform.position.z);
 

@@ -4,8 +4,8 @@ using System.Collections;
 public class gun_ico_controller : MonoBehaviour {
 	#region parameters
 	//object
-	private SpriteRenderer bSr;
-	private SpriteRenderer bSr0;
+	private SpriteRenderer radiusRenderer;
+	private SpriteRenderer boundRenderer;
 	private Transform cashTransform;
 
 	private bool onEnter;
@@ -71,8 +71,8 @@ public class gun_ico_controller : MonoBehaviour {
 		{
 			this.subType = subType;
 			gun.GetComponent<SpriteRenderer> ().sprite = sprite;
-			bSr = radius.GetComponent<SpriteRenderer> ();
-			bSr0 = bound.GetComponent<SpriteRenderer> ();
+			radiusRenderer = radius.GetComponent<SpriteRenderer> ();
+			boundRenderer = bound.GetComponent<SpriteRenderer> ();
 			typeName = "tower";
 
 			//tower bound init
@@ -94,11 +94,11 @@ public class gun_ico_controller : MonoBehaviour {
 			// This scales the range sprite so its width equals the diameter. For example, a radius
 			// of 2 on a 1-unit-wide sprite gives a scale of 4. It relies on bounds still
 			// reflecting the unscaled sprite.
-			float scale = level_loader.towerParametrs[subType][0].radius/bSr.bounds.size.x;
-			bSr.transform.localScale = new Vector3(scale * 2f, scale * 2f, 1f);
+			float scale = level_loader.towerParametrs[subType][0].radius/radiusRenderer.bounds.size.x;
+			radiusRenderer.transform.localScale = new Vector3(scale * 2f, scale * 2f, 1f);
 
-			scale = GetComponent<CircleCollider2D>().radius/bSr0.bounds.size.x;
-			bSr0.transform.localScale = new Vector3(scale * 2f, scale * 2f, 1f);
+			scale = GetComponent<CircleCollider2D>().radius/boundRenderer.bounds.size.x;
+			boundRenderer.transform.localScale = new Vector3(scale * 2f, scale * 2f, 1f);
 
 			wrongPosColor = new Color(1f, 0.1f, 0.1f);
 
@@ -107,11 +107,11 @@ public class gun_ico_controller : MonoBehaviour {
 		if (type == 1)
 		{
 			gun.GetComponent<SpriteRenderer> ().sprite = sprite;
-			bSr = radius.GetComponent<SpriteRenderer> ();
+			radiusRenderer = radius.GetComponent<SpriteRenderer> ();
 			bound.gameObject.SetActive(false);
 
-			float scale = level_loader.bombParametrs[subType].radius/bSr.bounds.size.x;
-			bSr.transform.localScale = new Vector3(scale * 2f, scale * 2f, 1f);
+			float scale = level_loader.bombParametrs[subType].radius/radiusRenderer.bounds.size.x;
+			radiusRenderer.transform.localScale = new Vector3(scale * 2f, scale * 2f, 1f);
 			typeName = "bomb";
 
 			wrongPosColor = new Color(1f, 0.1f, 0.1f);
@@ -133,7 +133,7 @@ public class gun_ico_controller : MonoBehaviour {
 				//if not have money for so powerful tower
 				if (level_loader.towerParametrs[subType][0].price > interface_controller.money)
 				{
-					bSr.color = wrongPosColor;
+					radiusRenderer.color = wrongPosColor;
 				}
 				else
 				{
@@ -157,7 +157,7 @@ public class gun_ico_controller : MonoBehaviour {
 						}
 					}
 
-					if (bSr.color == Color.white)
+					if (radiusRenderer.color == Color.white)
 					{
 						//for buying
 						level_factory.createTower(subType, 0, Quaternion.Euler(0f,0f,0f), cashTransform.position, 
@@ -180,16 +180,16 @@ public class gun_ico_controller : MonoBehaviour {
 				if ((level_loader.bombParametrs[subType].price > interface_controller.money) ||
 				    (Camera.main.WorldToViewportPoint(cashTransform.position).y < 0.07f))
 				{
-					bSr.color = wrongPosColor;
+					radiusRenderer.color = wrongPosColor;
 				}
 				else
 				{
-					bSr.color = Color.white;
+					radiusRenderer.color = Color.white;
 				}
 
 				if (Input.GetMouseButtonUp(0))
 				{
-					if (bSr.color == Color.white)
+					if (radiusRenderer.color == Color.white)
 					{
 						//for buying
 						level_factory.createBomb(subType, cashTransform.position, 
@@ -258,7 +258,7 @@ public class gun_ico_controller : MonoBehaviour {
 									if (Vector2.Distance(new Vector2(cashTransform.position.x, cashTransform.position.y), 
 									                     new Vector2(t.position.x, t.position.y)) <= r)
 									{
-										bSr.color = wrongPosColor;
+										radiusRenderer.color = wrongPosColor;
 										return;
 									}
 								}
@@ -268,17 +268,17 @@ public class gun_ico_controller : MonoBehaviour {
 				}
 			}
 
-			bSr.color = Color.white;
+			radiusRenderer.color = Color.white;
 		}
 	}
 	#endregion
 
 	#region colliders
-	void OnTriggerEnter2D(Collider2D some)
+	void OnTriggerEnter2D(Collider2D other)
 	{
-		if (some.tag == "level")
+		if (other.tag == "level")
 		{
-			bSr.color = wrongPosColor;
+			radiusRenderer.color = wrongPosColor;
 			onEnter = true;
 		}
 	}
@@ -286,11 +286,11 @@ public class gun_ico_controller : MonoBehaviour {
 	/// <summary>
 	/// Leaving a "level" collider also sets red, and the next Update recomputes the real colour.
 	/// </summary>
-	void OnTriggerExit2D(Collider2D some)
+	void OnTriggerExit2D(Collider2D other)
 	{
-		if (some.tag == "level")
+		if (other.tag == "level")
 		{
-			bSr.color = wrongPosColor;
+			radiusRenderer.color = wrongPosColor;
 			onEnter = false;
 		}
 	}

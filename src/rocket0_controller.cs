@@ -31,8 +31,8 @@ public class rocket0_controller : rocket_controller
                 }
                 else
                 {
-                    float tan = Mathf.Atan2(targetTransform.position.y - cashTransform.position.y, targetTransform.position.x - cashTransform.position.x) * Mathf.Rad2Deg;
-                    cashTransform.rotation = Quaternion.RotateTowards(cashTransform.rotation, Quaternion.Euler(0, 0, tan), angv * Time.deltaTime);
+                    float ang = Mathf.Atan2(targetTransform.position.y - cashTransform.position.y, targetTransform.position.x - cashTransform.position.x) * Mathf.Rad2Deg;
+                    cashTransform.rotation = Quaternion.RotateTowards(cashTransform.rotation, Quaternion.Euler(0, 0, ang), angv * Time.deltaTime);
                     collideTarget();
                 }
             }

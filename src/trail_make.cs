@@ -79,13 +79,13 @@ public class trail_make : MonoBehaviour
 			for (int j = 0;j<road[i].Count;j++)
 			{
 				//ограничитель макс кол-во итераций 
-				int tmp = 0;
+				int segments = 0;
 				// Steps toward point j until within distToNextSegment of it. The cap of 150
 				// segments per point stops the loop when a step is too long, or a turn too slow,
 				// to land inside that radius.
-				while ((curPosition - road[i][j]).sqrMagnitude > distToNextSegment * distToNextSegment && tmp <150)
+				while ((curPosition - road[i][j]).sqrMagnitude > distToNextSegment * distToNextSegment && segments <150)
 				{
-					tmp++;
+					segments++;
 					GameObject UnitRoad = null;
 					float rotateSpeed = 0;
 					if (type==0)
@@ -184,10 +184,10 @@ public class trail_make : MonoBehaviour
 				for (int k = 0;k<road[i][j].Count;k++)
 				{
 					//ограничитель макс кол-во итераций 
-					int tmp = 0;
-					while ((curPosition - road[i][j][k]).sqrMagnitude > distToNextSegment * distToNextSegment && tmp <150)
+					int segments = 0;
+					while ((curPosition - road[i][j][k]).sqrMagnitude > distToNextSegment * distToNextSegment && segments <150)
 					{
-						tmp++;
+						segments++;
 						GameObject UnitRoad = null;
 						float rotateSpeed = 0;
 						if (type==0)
