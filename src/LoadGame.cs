@@ -22,7 +22,7 @@ public class LoadGame : MonoBehaviour {
         GetComponent<SaveOnlineController>().Init();
         yield return new WaitForSeconds(0.1f);
         LoadAudioParam();
-        InitStinngItemsDonate();
+        InitStringItemsDonate();
 
         yield return new WaitForSeconds(0.1f);
         if (Advertisement.isSupported)
@@ -38,7 +38,7 @@ public class LoadGame : MonoBehaviour {
 
     }
 
-    private void InitStinngItemsDonate()
+    private void InitStringItemsDonate()
     {
         // Slots 0 to 6, except 2, are reset to "ERROR" on every launch. Slot 2 keeps what was
         // stored.

@@ -21,7 +21,7 @@ public class Purchaser : MonoBehaviour, IStoreListener
 
 	private void Start()
 	{
-		SetStingItemsDonate();
+		SetStringItemsDonate();
 		InitializePurchasing();
 	}
     public void InitializePurchasing() 
@@ -38,14 +38,14 @@ public class Purchaser : MonoBehaviour, IStoreListener
 		}
 		
         UnityPurchasing.Initialize(this, builder);
-		StartCoroutine(LoadStingItemsDonate());
+		StartCoroutine(LoadStringItemsDonate());
     }
 
 	/// <summary>
 	/// Shows prices cached on a previous run; slot 6 holding "ERROR" is taken as nothing cached.
 	/// Index 2 is skipped, so itemDonateText[2] keeps its scene text.
 	/// </summary>
-	private void SetStingItemsDonate()
+	private void SetStringItemsDonate()
 	{
 		if(PrefManager.GetStringPref(PrefManager.StringItemDonate, 6) != "ERROR")
 		{
@@ -60,7 +60,7 @@ public class Purchaser : MonoBehaviour, IStoreListener
 		}
 	}
 
-	private IEnumerator LoadStingItemsDonate()
+	private IEnumerator LoadStringItemsDonate()
 	{
 		// Runs only without a cache. It waits up to 10 seconds of frame time for initialisation,
 		// then gives up without showing prices.
