@@ -19,7 +19,7 @@ public class button_gun_script : MonoBehaviour
         cashTransform = transform;
         
         // Each init creates a new icon, and any earlier icon stays in the scene.
-        gun_ico = Instantiate(Resources.Load("prefabs/interface/game/gun_ico_2_0") as GameObject) as GameObject;
+        gun_ico = Instantiate(Resources.Load("prefabs/interface/game/gun_ico_2_0") as GameObject);
 
         cashTransform.Find("Text").gameObject.SetActive(true);
         cashTransform.Find("Tower").gameObject.SetActive(true);

@@ -26,7 +26,7 @@ public class camera_controller : MonoBehaviour {
 		currentCamera = Camera.main ;
 		cashTransform = transform;
 		level = GameObject.Find ("level").transform.Find ("grass").GetComponent<SpriteRenderer>();
-		aspectRatio= (float)Screen.width/ (float)Screen.height;
+		aspectRatio= (float)Screen.width/ Screen.height;
 		// Largest size at which the view still fits inside the level. For a 40x20 level at aspect
 		// 1.78 the ratio 2 wins, so max = 10. For a 30x20 level, max = 15 / 1.78 ≈ 8.4.
 		if ((level.bounds.size.x / level.bounds.size.y) >= aspectRatio)

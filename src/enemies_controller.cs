@@ -39,7 +39,7 @@ public class enemies_controller : MonoBehaviour
         v0 = 0;
         // Replaces the prefab reference with a private copy. A second init would create another
         // life line.
-        lifeLine = Instantiate(lifeLine) as Transform;
+        lifeLine = Instantiate(lifeLine);
         lifeLine.SetParent(cashTransform);
         lifeLine_controller = lifeLine.GetComponent<life_line>();
         lifeLine_controller.init();

@@ -51,7 +51,7 @@ public class level_factory : MonoBehaviour
 
     static GameObject make(string path)
     {
-        return Instantiate(Resources.Load(path) as GameObject) as GameObject;
+        return Instantiate(Resources.Load(path) as GameObject);
     }
 
     public static GameObject createTower(int type, int level, Quaternion rotation, Vector3 pos, float r, float damage, float vFire, float vBullet, int price)

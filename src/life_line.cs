@@ -45,7 +45,7 @@ public class life_line : MonoBehaviour
 		if (lifeEmmiterTransform != null)
 		{
 			// The prefab is cloned so each enemy owns its own trail under its "smoke" child.
-			lifeEmmiterTransform = (Transform)Instantiate(lifeEmmiterTransform);
+			lifeEmmiterTransform = Instantiate(lifeEmmiterTransform);
 
 			lifeEmmiter = lifeEmmiterTransform.GetComponent<TrailCreator>();
 			lifeEmmiterTransform.SetParent(tankTransform.Find("smoke"));
