@@ -18,7 +18,7 @@ public class PreLoadSceneController : MonoBehaviour {
 
     IEnumerator Start()
     {
-        text.text = string.Format("{0:N0}%", 0); ;
+        text.text = string.Format("{0:N0}%", 0);
         yield return new WaitForSeconds(0.3f);
             // Ads are considered only once UnlockLevel is above 0. isNeedShowPromo flips on each
             // such load, so an ad is offered every second load.

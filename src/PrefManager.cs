@@ -182,8 +182,7 @@ public class PrefManager : MonoBehaviour {
     public static string GetStringPref(string name, int arg)
     {
         // Must build the same key as SetPref(name, arg, string) so the value can be read back.
-        string s=name+"_" + arg;
-        return PlayerPrefs.GetString(s);
+        return PlayerPrefs.GetString(name+"_" + arg);
     }
     /// <summary>
     /// Получить int-сохранение по имени.
@@ -192,8 +191,7 @@ public class PrefManager : MonoBehaviour {
 	public static int GetIntPref(string name,int arg)
     {
         // Same key form as the int setter with one arg.
-        string s = name + "_" + arg;
-        return PlayerPrefs.GetInt(s);
+        return PlayerPrefs.GetInt(name + "_" + arg);
     }
     /// <summary>
     /// Получить int-сохранение по имени.
@@ -202,8 +200,7 @@ public class PrefManager : MonoBehaviour {
     public static int GetIntPref(string name, int arg1, int arg2)
     {
         // Same key form as SetPref(name, arg1, arg2, int).
-        string s = name + "_" + arg1+"_"+arg2;
-        return PlayerPrefs.GetInt(s);
+        return PlayerPrefs.GetInt(name + "_" + arg1+"_"+arg2);
     }
     /// <summary>
     /// Получить int-сохранение по имени.
@@ -212,8 +209,7 @@ public class PrefManager : MonoBehaviour {
     public static int GetIntPref(string name, int arg1, int arg2,int arg3)
     {
         // Same key form as SetPref(name, arg1, arg2, arg3, int).
-        string s = name + "_" + arg1 + "_" + arg2+"_"+arg3;
-        return PlayerPrefs.GetInt(s);
+        return PlayerPrefs.GetInt(name + "_" + arg1 + "_" + arg2+"_"+arg3);
     }
     /// <summary>
     /// Получить float-сохранение по имени.
@@ -231,8 +227,7 @@ public class PrefManager : MonoBehaviour {
   	public static float GetFloatPref(string name, int arg)
     {
         // Reading with a type other than the one written gives the default, not a converted value.
-        string s = name + "_" + arg;
-        return PlayerPrefs.GetFloat(s);
+        return PlayerPrefs.GetFloat(name + "_" + arg);
     }
     /// <summary>
     /// Получить float-сохранение по имени.
@@ -241,8 +236,7 @@ public class PrefManager : MonoBehaviour {
     public static float GetFloatPref(string name, int arg1, int arg2)
     {
         // Same key form as SetPref(name, arg1, arg2, float).
-        string s = name + "_" + arg1 + "_" + arg2; ;
-        return PlayerPrefs.GetFloat(s);
+        return PlayerPrefs.GetFloat(name + "_" + arg1 + "_" + arg2);
     }
     /// <summary>
     /// Получить float-сохранение по имени.
@@ -251,8 +245,7 @@ public class PrefManager : MonoBehaviour {
     public static float GetFloatPref(string name, int arg1, int arg2, int arg3)
     {
         // Same key form as SetPref(name, arg1, arg2, arg3, float).
-        string s = name + "_" + arg1 + "_" + arg2 + "_" + arg3; ;
-        return PlayerPrefs.GetFloat(s);
+        return PlayerPrefs.GetFloat(name + "_" + arg1 + "_" + arg2 + "_" + arg3);
     }
 
     /// <summary>

@@ -232,8 +232,7 @@ public class SaveOnlineController : MonoBehaviour
         if (status == SavedGameRequestStatus.Success)
         {
             // The bytes just read are not used; the cloud copy is fully replaced by local data.
-            byte[] dataConv = convertDataToByte(data);
-            WriteSavedGame(currentGame, dataConv, WriteCallback);
+            WriteSavedGame(currentGame, convertDataToByte(data), WriteCallback);
         }
         else
         {

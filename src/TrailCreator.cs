@@ -38,9 +38,7 @@ public class TrailCreator : MonoBehaviour
 
 		// Mark spacing is the sprite width divided by crossAspect, so crossAspect must not be 0.
 		var objTrail = (GameObject)Resources.Load("prefabs/trails/trail_"+idTrail);
-		var spriteRend = objTrail.GetComponent<SpriteRenderer>();
-		Sprite spriteTrail = spriteRend.sprite;
-		size = spriteTrail.bounds.size.x;
+		size = objTrail.GetComponent<SpriteRenderer>().sprite.bounds.size.x;
 		size /= crossAspect;
 
 		isVisible = false;

@@ -85,11 +85,10 @@ public void updateTower()
             if (Input.GetMouseButtonDown(0))
             {
                 Vector3 touchPos = cam.ScreenToWorldPoint(Input.mousePosition);
-                Vector2 touchPos2 = new Vector2(touchPos.x, touchPos.y);
 
                 // A raycast with zero direction returns the collider under the tap. Any tap that
                 // misses this panel's own collider, including empty space, closes the menu.
-                RaycastHit2D rc = Physics2D.Raycast(touchPos2, Vector2.zero);
+                RaycastHit2D rc = Physics2D.Raycast(touchPos, Vector2.zero);
 
                 if (rc.collider != gameObject.GetComponent<Collider2D>())
                 {
