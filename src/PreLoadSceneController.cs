@@ -38,7 +38,7 @@ public class PreLoadSceneController : MonoBehaviour {
                 else isNeedShowPromo = true;
             }
 
-        gameScene = SceneManager.LoadSceneAsync(idLevel + "_level");
+        gameScene = SceneManager.LoadSceneAsync(idLevel + SceneSwitcher.levelSceneName);
         // With activation held back, progress stops at 0.9, so the loop ends there. For example,
         // 0.45 shows 45%.
         gameScene.allowSceneActivation = false;

@@ -17,7 +17,7 @@ public class choose_level_controller : MonoBehaviour {
 	/// The scene name is the level id followed by "_level", so id 4 loads "4_level".
 	/// </summary>
 	private IEnumerator loadLevel(int idLevel ){
-		AsyncOperation async=Application.LoadLevelAsync(idLevel+"_level") ;
+		AsyncOperation async=Application.LoadLevelAsync(idLevel+SceneSwitcher.levelSceneName) ;
 		PreLoadSceneController.idLevel=idLevel;
 		yield return async;
 	}
