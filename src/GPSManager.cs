@@ -7,10 +7,6 @@ using UnityEngine;
 /// </summary>
 public class GPSManager : MonoBehaviour
 {
-    public GPSManager()
-    {
-    }
-
     /// <summary>
     /// Progress 100 marks the achievement fully unlocked in a single call rather than building it
     /// up step by step.

@@ -4,10 +4,6 @@ public class MagazineChooseButtonController : MonoBehaviour {
 	
 	public GameObject on;
 
-	public MagazineChooseButtonController()
-	{
-	}
-
 	/// <summary>
 	/// Every sibling must carry this component; all are switched off first, then only this one is
 	/// lit.
