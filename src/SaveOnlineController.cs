@@ -91,14 +91,14 @@ public class SaveOnlineController : MonoBehaviour
     /// </summary>
     public static void StringToList()
     {
-        string helper = string.Empty;
+        string part = string.Empty;
         List<string> triple = new List<string>();
 
         for (int i = 0; i < allDataString.Length; i++) {
             if (allDataString[i].Equals('|'))
             {
-                triple.Add(helper);
-                helper = string.Empty;
+                triple.Add(part);
+                part = string.Empty;
                 if (triple.Count == 3)
                 {
                     Change(triple[0], triple[1], triple[2]);
@@ -107,7 +107,7 @@ public class SaveOnlineController : MonoBehaviour
                 continue;
             }
 
-            helper += allDataString[i];
+            part += allDataString[i];
         }
 
     }

@@ -170,15 +170,15 @@ public class tower_controller : MonoBehaviour
         float dist = sqR;
         for (int it = tank_controller.currentTanks.Count - 1; it >= 0; it--)
         {
-            Transform transform = tank_controller.currentTanks[it];
-            if (Mathf.Abs(transform.position.x - cashTransform.position.x) < r)
-                if (Mathf.Abs(transform.position.y - cashTransform.position.y) < r)
+            Transform enemy = tank_controller.currentTanks[it];
+            if (Mathf.Abs(enemy.position.x - cashTransform.position.x) < r)
+                if (Mathf.Abs(enemy.position.y - cashTransform.position.y) < r)
                 {
-                    float d = (cashTransform.position - transform.position).sqrMagnitude;
+                    float d = (cashTransform.position - enemy.position).sqrMagnitude;
                     if (d < dist)
                     {
                         dist = d;
-                        targetTransform = transform;
+                        targetTransform = enemy;
                     }
                 }
         }
@@ -186,15 +186,15 @@ public class tower_controller : MonoBehaviour
         {
             for (int it = ship_controller.currentShips.Count - 1; it >= 0; it--)
             {
-                Transform transform = ship_controller.currentShips[it];
-                if (Mathf.Abs(transform.position.x - cashTransform.position.x) < r)
-                    if (Mathf.Abs(transform.position.y - cashTransform.position.y) < r)
+                Transform enemy = ship_controller.currentShips[it];
+                if (Mathf.Abs(enemy.position.x - cashTransform.position.x) < r)
+                    if (Mathf.Abs(enemy.position.y - cashTransform.position.y) < r)
                     {
-                        float d = (cashTransform.position - transform.position).sqrMagnitude;
+                        float d = (cashTransform.position - enemy.position).sqrMagnitude;
                         if (d < dist)
                         {
                             dist = d;
-                            targetTransform = transform;
+                            targetTransform = enemy;
                         }
                     }
             }
@@ -203,15 +203,15 @@ public class tower_controller : MonoBehaviour
         {
             for (int it = plane_controller.currentPlanes.Count - 1; it >= 0; it--)
             {
-                Transform transform = plane_controller.currentPlanes[it];
-                if (Mathf.Abs(transform.position.x - cashTransform.position.x) < r)
-                    if (Mathf.Abs(transform.position.y - cashTransform.position.y) < r)
+                Transform enemy = plane_controller.currentPlanes[it];
+                if (Mathf.Abs(enemy.position.x - cashTransform.position.x) < r)
+                    if (Mathf.Abs(enemy.position.y - cashTransform.position.y) < r)
                     {
-                        float d = (cashTransform.position - transform.position).sqrMagnitude;
+                        float d = (cashTransform.position - enemy.position).sqrMagnitude;
                         if (d < dist)
                         {
                             dist = d;
-                            targetTransform = transform;
+                            targetTransform = enemy;
                         }
                     }
             }
