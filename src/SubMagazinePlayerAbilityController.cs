@@ -12,7 +12,7 @@ public class SubMagazinePlayerAbilityController : MonoBehaviour
     public Text thisMagazineName;
 
     private List<int> bonuses;
-    private List<int> bonusePrices;
+    private List<int> bonusPrices;
     private List<int> steps;
 
     public MagazineController magazine;
@@ -53,18 +53,18 @@ public class SubMagazinePlayerAbilityController : MonoBehaviour
     private void LoadBonuses()
     {
         bonuses = new List<int>();
-        bonusePrices = new List<int>();
+        bonusPrices = new List<int>();
         for (int i = 0; i < parametrs.Count; i++)
         {
             // For price 100 at step 3 this gives 800; at step 6 it gives 100*16*1.2^2 = 2304.
             bonuses.Add(parametrs[i].increase * steps[i]);
             if (steps[i] <= idStepsWithCoef)
             {
-                bonusePrices.Add((int)(parametrs[i].price * Mathf.Pow(2, steps[i])));
+                bonusPrices.Add((int)(parametrs[i].price * Mathf.Pow(2, steps[i])));
             }
             else
             {
-                bonusePrices.Add((int)(parametrs[i].price * Mathf.Pow(2, idStepsWithCoef) * Mathf.Pow(coefAfterSteps, steps[i] - idStepsWithCoef)));
+                bonusPrices.Add((int)(parametrs[i].price * Mathf.Pow(2, idStepsWithCoef) * Mathf.Pow(coefAfterSteps, steps[i] - idStepsWithCoef)));
             }
         }
     }
@@ -77,18 +77,18 @@ public class SubMagazinePlayerAbilityController : MonoBehaviour
     {
         if (steps[id] < parametrs[id].steps)
         {
-            if (magazine.SetMoneyText(bonusePrices[id]) == true)
+            if (magazine.SetMoneyText(bonusPrices[id]) == true)
             {
                 bonuses[id] += parametrs[id].increase;
                 // The check is made before the increment, which keeps this price in step with the
                 // formula in LoadBonuses.
                 if (steps[id] < idStepsWithCoef)
                 {
-                    bonusePrices[id] *= 2;
+                    bonusPrices[id] *= 2;
                 }
                 else
                 {
-                    bonusePrices[id] = (int)(bonusePrices[id] * coefAfterSteps);
+                    bonusPrices[id] = (int)(bonusPrices[id] * coefAfterSteps);
                 }
                 steps[id]++;
                 PrefManager.SetPref(PrefManager.PlayerSteps, id, steps[id]);
@@ -124,7 +124,7 @@ public class SubMagazinePlayerAbilityController : MonoBehaviour
         {
             if (steps[i] < parametrs[i].steps)
             {
-                pricesText[i].text = bonusePrices[i].ToString();
+                pricesText[i].text = bonusPrices[i].ToString();
             }
             else
             {

@@ -89,7 +89,7 @@ public class tower2_controller : tower_controller
     /// Point-in-triangle test using the sign of each edge's cross product. Matching signs, or zero
     /// on an edge, mean inside for either winding.
     /// </summary>
-    private bool IsColide(Vector3 P1, Vector3 P2, Vector3 P3, Vector3 PTest)
+    private bool IsCollide(Vector3 P1, Vector3 P2, Vector3 P3, Vector3 PTest)
     {
         a = Mathf.Sign((P1.x - PTest.x) * (P2.y - P1.y) - (P2.x - P1.x) * (P1.y - PTest.y));
         b = Mathf.Sign((P2.x - PTest.x) * (P3.y - P2.y) - (P3.x - P2.x) * (P2.y - PTest.y));
@@ -131,7 +131,7 @@ public class tower2_controller : tower_controller
                 deltaY = currentEnemies.position.y - cashTransform.position.y;
                 // A cheap box check runs before the triangle test.
                 if (deltaX > antiR&&deltaX<r&&deltaY<r && deltaY > antiR)
-                    if (IsColide(point_0_Rotate, point_1_Rotate, point_2_Rotate, currentEnemies.position))
+                    if (IsCollide(point_0_Rotate, point_1_Rotate, point_2_Rotate, currentEnemies.position))
                     {
                         currentEnemiesController = currentEnemies.GetComponent<enemies_controller>();
                         // The slow strength is damage times the time since the last fire. fire
@@ -152,7 +152,7 @@ public class tower2_controller : tower_controller
                     deltaX = currentEnemies.position.x - cashTransform.position.x;
                     deltaY = currentEnemies.position.y - cashTransform.position.y;
                     if (deltaX > antiR && deltaX < r && deltaY < r && deltaY > antiR)
-                        if (IsColide(point_0_Rotate, point_1_Rotate, point_2_Rotate, currentEnemies.position))
+                        if (IsCollide(point_0_Rotate, point_1_Rotate, point_2_Rotate, currentEnemies.position))
                         {
                             currentEnemiesController = currentEnemies.GetComponent<enemies_controller>();
                             currentEnemiesController.slow(damage * (1.0f / vFire - timeShoot));
